@@ -102,7 +102,7 @@ namespace LanneNia.Buffer
         }
 
         /// <summary>
-        /// Copies tail through end inclusive into data. End must lie before head.
+        /// Copies tail through end inclusive into data. End must lie within the held data.
         /// </summary>
         public bool Copy(ref MemoryStream data, UInt16 end)
         {
@@ -114,11 +114,7 @@ namespace LanneNia.Buffer
             start_index.Value = tail.Value;             
             end_index.Value = end;
 
-            if (end_index >= head)
-            {
-                res = false;
-            }
-            else if ((end_index < tail) && (head > tail)) // end outside the data
+            if (!InBuffer(end_index)) // end outside the data
             {
                 res = false;
             }

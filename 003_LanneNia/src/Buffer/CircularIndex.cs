@@ -67,14 +67,13 @@ namespace LanneNia.Buffer
         {
             bool result;
 
-            // With a null operand, both == and != return false.
             if (Object.ReferenceEquals(index1, index2))
             {
                 result = false;
             }
             else if ((object)index1 == null || (object)index2 == null)
             {
-                result = false;
+                result = true;
             }
             else
             {
@@ -124,17 +123,13 @@ namespace LanneNia.Buffer
             return result;
         }
 
-        /// <summary>
-        /// Returns false when both operands are the same reference, even though the values are
-        /// equal. Callers comparing an index against itself get false.
-        /// </summary>
         public static bool operator >=(CircularIndex index1, CircularIndex index2)
         {
             bool result;
 
             if (Object.ReferenceEquals(index1, index2))
             {
-                result = false;
+                result = true;
             }
             else if ((object)index1 == null || (object)index2 == null)
             {
@@ -154,7 +149,7 @@ namespace LanneNia.Buffer
 
             if (Object.ReferenceEquals(index1, index2))
             {
-                result = false;
+                result = true;
             }
             else if ((object)index1 == null || (object)index2 == null)
             {

@@ -128,10 +128,10 @@ namespace LanneNia.Comms
         {
             try
             {
-                // The handler is attached before the insert. A duplicate id makes Add throw, and
-                // the rejected channel still stays subscribed.
-                channel.OnReceive += new OnReceiveEventHandler(DataReceived);
+                // The handler is attached after the insert, so a channel refused for a duplicate
+                // id (Add throws) is not subscribed.
                 comms_channels.Add(id, channel);
+                channel.OnReceive += new OnReceiveEventHandler(DataReceived);
                 return true;
             }
             catch

@@ -30,6 +30,6 @@ namespace LanneNia.Message
     public interface IMessage
     {
         void Receive(MemoryStream data);
-        void PrepareToSend(ref AdvancedMessage message);
+        void PrepareToSend(ref AdvancedPcMessage message);
     }
 }

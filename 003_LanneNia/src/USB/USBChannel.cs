@@ -12,6 +12,7 @@ namespace LanneNia.USB
     public class USBChannel : Comms.ICommunication
     {
         static private USB_FTDI serial_port;
+        static private USBChannel receiving_channel;
 
         public event Comms.OnReceiveEventHandler OnReceive;
 
@@ -107,19 +108,33 @@ namespace LanneNia.USB
                 if (open)
                 {
                     serial_port.Open();
-                    // The handler is attached on every successful open. Opening again without a
-                    // new instance adds it again, and each receive is then reported more than
-                    // once.
-                    serial_port.DataReceived += new USB_FTDI.USBDataReceivedEventHandler(this.SerialDataReceived);
+                    // Only the channel that opened the shared port last has its handler
+                    // attached, and only once.
+                    if (receiving_channel != this)
+                    {
+                        DetachReceivingChannel();
+                        serial_port.DataReceived += new USB_FTDI.USBDataReceivedEventHandler(this.SerialDataReceived);
+                        receiving_channel = this;
+                    }
                 }
                 else
                 {
                     serial_port.Close();
+                    DetachReceivingChannel();
                 }
             }
             catch
             {
                 serial_port.Close();
+            }
+        }
+
+        static private void DetachReceivingChannel()
+        {
+            if (receiving_channel != null)
+            {
+                serial_port.DataReceived -= new USB_FTDI.USBDataReceivedEventHandler(receiving_channel.SerialDataReceived);
+                receiving_channel = null;
             }
         }
 
@@ -177,9 +192,7 @@ namespace LanneNia.USB
             MemoryStream buffer = new MemoryStream();
             byte[] temp_buffer = new byte[serial_port.BytesToRead];
 
-            // The byte count is read twice. Bytes arriving in between are not in temp_buffer and
-            // stay queued.
-            serial_port.Read(temp_buffer, (UInt32)serial_port.BytesToRead);
+            serial_port.Read(temp_buffer, (UInt32)temp_buffer.Length);
             buffer.Write(temp_buffer, 0, temp_buffer.Length);
 
             if (temp_buffer.Length > 0)
