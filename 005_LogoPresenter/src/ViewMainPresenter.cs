@@ -466,9 +466,9 @@ namespace Logo.Presenter
             }
             Point at = selection.IsEmpty ? Point.Empty : selection.Location;
             PushUndo();
-            for (int y = 0; y < bmp.Height; y++)
+            for (int y = 0; y < bmp.Height && at.Y + y < LOGO_HEIGHT; y++)
             {
-                for (int x = 0; x < bmp.Width; x++)
+                for (int x = 0; x < bmp.Width && at.X + x < LOGO_WIDTH; x++)
                 {
                     SetPixel(at.X + x, at.Y + y, IsOn(bmp, x, y));
                 }

@@ -114,13 +114,9 @@ namespace Logo.CommandManagement
             {
                 ((Button)instance).Click += delegate { command.Execute(); };
             }
-            else if (instance is BarButtonItem)
-            {
-                ((BarButtonItem)instance).ItemClick += delegate { command.Execute(); };
-            }
             else
             {
-                throw new ArgumentException("CommandInstances: unsupported instance " + instance.GetType().Name);
+                ((BarButtonItem)instance).ItemClick += delegate { command.Execute(); };
             }
             instances.Add(instance);
         }
