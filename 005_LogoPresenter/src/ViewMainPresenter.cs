@@ -548,13 +548,21 @@ namespace Logo.Presenter
             ClearStack(undo_stack);
             ClearStack(redo_stack);
             selection = Rectangle.Empty;
+            SetFileName(path);
+            ReplaceLogo(bmp);
+        }
+
+        /// <summary>
+        /// The current file, shown in the window title and kept among the recent files.
+        /// </summary>
+        private void SetFileName(string path)
+        {
             file_name = path;
             view.Text = (path == null) ? title : title + " - " + Path.GetFileName(path);
             if (path != null)
             {
                 AddRecentFile(path);
             }
-            ReplaceLogo(bmp);
         }
 
         /// <summary>
@@ -613,9 +621,7 @@ namespace Logo.Presenter
             try
             {
                 logo.Save(path, format);
-                file_name = path;
-                view.Text = title + " - " + Path.GetFileName(path);
-                AddRecentFile(path);
+                SetFileName(path);
             }
             catch (Exception ex)
             {
