@@ -47,6 +47,20 @@ namespace Logo.FormFactory
             base.Dispose();
         }
 
+        /// <summary>
+        /// Clean up any resources being used, the docking controller in components among them.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            // components is null when the form was built with the param constructor.
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         #region Windows Form Designer generated code
 
         private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl1;
