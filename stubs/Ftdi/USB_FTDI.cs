@@ -202,30 +202,30 @@ namespace LanneNia.USB
             return reply;
         }
 
-        // The emulated panel's 40 details bytes, as PanelDetails.Receive reads them:
-        // little-endian, bytes 7-8 unused, the version text space-padded over 24-38, NULL at 39.
+        // The emulated panel's 38 details bytes, as PanelDetails.Receive reads them:
+        // little-endian, the version text space-padded over 22-36, NULL at 37.
         private static byte[] PanelDetails()
         {
-            byte[] details = new byte[40];
+            byte[] details = new byte[38];
             details[0] = 3;                 // product code
             details[1] = 2;                 // line drivers
             details[2] = 1;                 // protocol
             PutUInt16(details, 3, 250);     // resident zones
             PutUInt16(details, 5, 500);     // system zones
-            PutUInt16(details, 9, 1000);    // points
-            PutUInt16(details, 11, 127);    // points in use
-            details[13] = 16;               // time clocks
-            details[14] = 8;                // ringing styles
-            PutUInt16(details, 15, 200);    // output rules
-            PutUInt16(details, 17, 12);     // output rules in use
-            details[19] = 20;               // users
-            PutUInt16(details, 20, 0xbeef); // config checksum, low word
-            PutUInt16(details, 22, 0x0012); // config checksum, high word
+            PutUInt16(details, 7, 1000);    // points
+            PutUInt16(details, 9, 127);     // points in use
+            details[11] = 16;               // time clocks
+            details[12] = 8;                // ringing styles
+            PutUInt16(details, 13, 200);    // output rules
+            PutUInt16(details, 15, 12);     // output rules in use
+            details[17] = 20;               // users
+            PutUInt16(details, 18, 0xbeef); // config checksum, low word
+            PutUInt16(details, 20, 0x0012); // config checksum, high word
             for (int x = 0; x < 15; x++)
             {
-                details[24 + x] = (x < PANEL_VERSION.Length) ? (byte)PANEL_VERSION[x] : (byte)0x20;
+                details[22 + x] = (x < PANEL_VERSION.Length) ? (byte)PANEL_VERSION[x] : (byte)0x20;
             }
-            details[39] = 0x00;
+            details[37] = 0x00;
             return details;
         }
 

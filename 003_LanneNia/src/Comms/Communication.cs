@@ -76,10 +76,16 @@ namespace LanneNia.Comms
 
         public void ClearChannels()
         {
-            // Only the selected channel is closed. Other registered channels keep their state and
-            // their receive subscription.
+            // Every registered channel is closed and detached, and the selection is cleared.
             Open = false;
+            foreach (ICommunication channel in comms_channels.Values)
+            {
+                channel.Open = false;
+                channel.OnReceive -= new OnReceiveEventHandler(DataReceived);
+            }
             comms_channels.Clear();
+            current_channel = null;
+            current_id = "";
         }
 
         private bool GetOpen()

@@ -116,8 +116,12 @@ namespace LanneNia.Message
                 this.from_address = buffer_array[Convert.ToUInt16(BmsMessageIndex.FROM_ADDRESS)];
                 this.sequence_number = buffer_array[Convert.ToUInt16(BmsMessageIndex.SEQUENCE_NUMBER)];
                 data.Write(buffer_array, Convert.ToUInt16(BmsMessageIndex.DATA), (buffer_array.Length - Convert.ToUInt16(BmsMessageIndex.DATA)));
-                // Written after the data copy, so it rewrites data byte 0 with the same value.
-                this.SubCommand = buffer_array[Convert.ToUInt16(BmsMessageIndex.DATA)];
+                // Written after the data copy, so it rewrites data byte 0 with the same value. A
+                // frame of the header alone has no sub-command.
+                if (buffer_array.Length > Convert.ToUInt16(BmsMessageIndex.DATA))
+                {
+                    this.SubCommand = buffer_array[Convert.ToUInt16(BmsMessageIndex.DATA)];
+                }
             }
             else
             {

@@ -119,7 +119,7 @@ namespace LanneNia.Message
         }
 
         /// <summary>
-        /// Multi-byte fields are little-endian. Data must hold at least 39 bytes or the indexing
+        /// Multi-byte fields are little-endian. Data must hold at least 37 bytes or the indexing
         /// throws.
         /// </summary>
         public void Receive(MemoryStream data)
@@ -146,31 +146,29 @@ namespace LanneNia.Message
             protocol = data_bytes[2];
             max_resident_zones = Convert.ToUInt16(data_bytes[4] << 8 | data_bytes[3]);
             max_system_zones = Convert.ToUInt16(data_bytes[6] << 8 | data_bytes[5]);
-            // Bytes 7 and 8 are not read, so MaxPoints starts at offset 9 rather than 7 as the
-            // layout above suggests.
-            max_points = Convert.ToUInt16(data_bytes[10] << 8 | data_bytes[9]);
-            points_in_use = Convert.ToUInt16(data_bytes[12] << 8 | data_bytes[11]);
+            max_points = Convert.ToUInt16(data_bytes[8] << 8 | data_bytes[7]);
+            points_in_use = Convert.ToUInt16(data_bytes[10] << 8 | data_bytes[9]);
             
-            max_time_clocks = data_bytes[13];
-            max_ringing_styles = data_bytes[14];
+            max_time_clocks = data_bytes[11];
+            max_ringing_styles = data_bytes[12];
 
-            max_output_rules = Convert.ToUInt16(data_bytes[16] << 8 | data_bytes[15]);
-            output_rules_in_use = Convert.ToUInt16(data_bytes[18] << 8 | data_bytes[17]);
+            max_output_rules = Convert.ToUInt16(data_bytes[14] << 8 | data_bytes[13]);
+            output_rules_in_use = Convert.ToUInt16(data_bytes[16] << 8 | data_bytes[15]);
 
-            max_users = data_bytes[19];
+            max_users = data_bytes[17];
 
-            // Assembled from four bytes, low byte first. Bytes 23,22,21,20 = 01 02 03 04 give
+            // Assembled from four bytes, low byte first. Bytes 21,20,19,18 = 01 02 03 04 give
             // 0x01020304.
-            config_checksum = (UInt32)(data_bytes[23] << 24 | data_bytes[22] << 16 | data_bytes[21] << 8 | data_bytes[20]);
+            config_checksum = (UInt32)(data_bytes[21] << 24 | data_bytes[20] << 16 | data_bytes[19] << 8 | data_bytes[18]);
 
             panel_software_version = "";
 
             bool term_found = false;
-            // Reads at most 15 characters, from offset 24 to 38. It stops at the first space, not
-            // at a NULL, so a version containing a space is truncated there.
-            for (int x = 24; (x < 39) && (term_found == false); x++)
+            // Reads at most 15 characters, from offset 22 to 36, and stops at the NULL. Padding
+            // spaces after the text are trimmed.
+            for (int x = 22; (x < 37) && (term_found == false); x++)
             {
-                if (data_bytes[x] != 0x20) // space character
+                if (data_bytes[x] != 0x00) // NULL character
                 {
                     panel_software_version = panel_software_version + Convert.ToChar(data_bytes[x]);
                 }
@@ -179,6 +177,7 @@ namespace LanneNia.Message
                     term_found = true;
                 }
             }
+            panel_software_version = panel_software_version.TrimEnd(' ');
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace Logo.Tests.LanneNia
             channel.Open = false;
 
             Assert.Empty(stale_sizes);
-            Assert.Equal(new long[] { 2 + 4 + 40 }, sizes);
+            Assert.Equal(new long[] { 2 + 4 + 38 }, sizes);
         }
 
         private class GrowingPort : USB_FTDI

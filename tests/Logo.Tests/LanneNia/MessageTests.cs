@@ -47,7 +47,7 @@ namespace Logo.Tests.LanneNia
             new PanelDetails().PrepareToSend(ref message, 0x12345678, 1, 2);
             Assert.Equal(new byte[] { 0x2c, 1, 0, 0, 0x78, 0x56, 0x34, 0x12, 1, 2 }, message.ToArray());
 
-            byte[] reply = new byte[] { 4, 2, 1, 44, 1, 244, 1, 0, 0, 232, 3, 16, 0, 16, 8, 200, 0, 12, 0, 20, 4, 3, 2, 1 }
+            byte[] reply = new byte[] { 4, 2, 1, 44, 1, 244, 1, 232, 3, 16, 0, 16, 8, 200, 0, 12, 0, 20, 4, 3, 2, 1 }
                 .Concat(Encoding.ASCII.GetBytes("V2.31          \0")).ToArray();
             PanelDetails details = new PanelDetails(new MemoryStream(reply));
             Assert.Equal(new[] { 4, 2, 1, 300, 500, 1000, 16, 16, 8, 200, 12, 20, 0x01020304 }, Figures(details));
