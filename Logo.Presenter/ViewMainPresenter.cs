@@ -873,7 +873,7 @@ namespace Logo.Presenter
             cmd_mgr.Commands.Add(new Command(tag, execute, update));
             foreach (BarButtonItem item in items)
             {
-                cmd_mgr.Commands[tag].CommandInstances.Add((object)item);
+                cmd_mgr.Commands[tag].CommandInstances.Add(item);
             }
         }
 

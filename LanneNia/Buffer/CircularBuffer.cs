@@ -66,7 +66,7 @@ namespace LanneNia.Buffer
                         res = false;
                         head.Value = restore_head;
                     }
-                    else if ((UInt16)x == (data.Length - 1))
+                    else if (x == (data.Length - 1))
                     {
                         term = true;
                         res = true;
@@ -149,7 +149,7 @@ namespace LanneNia.Buffer
                 if (buffer[local_head.Value] == value)
                 {
                     found = true;
-                    index = (int)local_head.Value;
+                    index = local_head.Value;
                 }
                 else
                 {
@@ -193,7 +193,7 @@ namespace LanneNia.Buffer
             int index = -1;
             CircularIndex local_head = new CircularIndex(Length); // part of buffer to check
 
-            local_head.Value = (ushort)start_index;
+            local_head.Value = start_index;
 
             if (InBuffer(local_head))
             {
@@ -203,7 +203,7 @@ namespace LanneNia.Buffer
                     if (buffer[local_head.Value] == value)
                     {
                         found = true;
-                        index = (int)local_head.Value;
+                        index = local_head.Value;
                     }
                     else
                     {

@@ -157,9 +157,7 @@ namespace LanneNia.Comms
         public bool Transmit(System.IO.MemoryStream buffer)
         {
             // Throws NullReferenceException when no channel is selected.
-            bool res = current_channel.Transmit(buffer);
-
-            return res;
+            return current_channel.Transmit(buffer);
         }
 
         public Communication()

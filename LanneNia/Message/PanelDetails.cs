@@ -185,10 +185,8 @@ namespace LanneNia.Message
         /// </summary>
         override public string ToString()
         {
-            string output = string.Format("Product Code: {0}, MaxLineDrivers: {1}, Protocol: {2}",
+            return string.Format("Product Code: {0}, MaxLineDrivers: {1}, Protocol: {2}",
                 product_code, max_line_drivers, protocol);
-
-            return output;
         }
 
         public PanelDetails()

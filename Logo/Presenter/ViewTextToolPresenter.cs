@@ -43,7 +43,7 @@ namespace Logo.Presenter
             cmd_mgr = new CommandManager();
             cmd_mgr.Commands.Add(new Command("OK", new Command.ExecuteHandler(OnOk), null));
             /* Binds */
-            cmd_mgr.Commands["OK"].CommandInstances.Add((object)view.GetOkButton);
+            cmd_mgr.Commands["OK"].CommandInstances.Add(view.GetOkButton);
         }
         #endregion
 
@@ -77,7 +77,7 @@ namespace Logo.Presenter
             }
 
             // The floor is 2 pt, so an entry of "0" still builds a valid font.
-            selected_font = new Font(view.GetFontDropDown.EditValue.ToString(), (float)Math.Max(font_size, 2), fs);
+            selected_font = new Font(view.GetFontDropDown.EditValue.ToString(), Math.Max(font_size, 2), fs);
 
             view.GetTextbox.Font = selected_font;
 
@@ -96,7 +96,7 @@ namespace Logo.Presenter
         {
             // Only digits and backspace reach the size box. Pasted text can still get in, which is
             // why parsing above falls back.
-            e.Handled = !((string)("0123456789" + '\b')).Contains(e.KeyChar.ToString());
+            e.Handled = !("0123456789" + '\b').Contains(e.KeyChar.ToString());
         }
 
         private void GetStyleCheckedChanged(object sender, EventArgs e)
@@ -168,11 +168,11 @@ namespace Logo.Presenter
                     fs = (FontStyle)int_for_fs;
                 }
 
-                selected_font = new Font(registry_font_name, (float)int.Parse(registry_font_size), fs);
+                selected_font = new Font(registry_font_name, int.Parse(registry_font_size), fs);
 
                 view.GetFontDropDown.EditValue = registry_font_name;
                 // The size box shows whole points taken from the built font.
-                view.GetFontSizeDropDown.Text = (((int)selected_font.SizeInPoints)).ToString();
+                view.GetFontSizeDropDown.Text = ((int)selected_font.SizeInPoints).ToString();
                 view.GetBoldCheckBox.Checked = selected_font.Bold;
                 view.GetItalicCheckBox.Checked = selected_font.Italic;
                 view.GetUnderlineCheckBox.Checked = selected_font.Underline;
