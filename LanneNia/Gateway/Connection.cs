@@ -16,7 +16,7 @@ namespace LanneNia.Gateway
     {
         private const UInt16 BUFFER_SIZE = 4096;
         private const UInt16 LENGTH_SIZE = 2;
-        private const byte BMS_PACKET_ID = 0x80;
+        private const byte BMS_PACKET_ID = (byte)PacketType.BMS;
 
         private Communication communication;
         private CircularBuffer receive_buffer;

@@ -9,7 +9,7 @@ namespace LanneNia.Message
     /// </summary>
     public class AdvancedBmsMessage : IAdvancedMessage
     {
-        const byte BMS_PACKET_ID = 0x80;
+        const byte BMS_PACKET_ID = (byte)PacketType.BMS;
         public const byte NO_MORE_MESSAGES = 0xf0;
         private byte to_address;
         private byte from_address;

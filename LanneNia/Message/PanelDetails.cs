@@ -9,7 +9,7 @@ namespace LanneNia.Message
     /// </summary>
     public class PanelDetails
     {
-        public const byte MessageId = 44; // 0x2c
+        public const byte MessageId = (byte)PacketType.PANEL_DETAILS_SUMMARY;
         public const byte ResponseId = 45; // 0x2d
         private byte product_code;
         private byte max_line_drivers;
