@@ -1,7 +1,7 @@
 // Stand-in for the FTDI USB device and the fire panel behind it. Neither is present here, so this
 // class emulates both with the members USBChannel uses: frames written to it are read by an
-// emulated panel, which answers as design.md §3 describes, and the answers come back queued, with
-// DataReceived raised from another thread as a device would raise it.
+// emulated panel, which answers the log-in and each logo block as the panel does, and the answers
+// come back queued, with DataReceived raised from another thread as a device would raise it.
 using System;
 using System.Collections.Generic;
 using System.IO;
