@@ -9,7 +9,7 @@ namespace Logo.Tests
 {
     /// <summary>
     /// The main window started as the program starts it: its ribbon, the text tool, and the
-    /// drawing and editing jobs, read back from the 1:1 preview.
+    /// drawing tools and edit commands, read back from the 1:1 preview.
     /// </summary>
     public class ViewMainTests
     {
